@@ -398,7 +398,7 @@ namespace GestgareVS
         {
             int iIDB = 0;
 
-            // Each pass rebuilds all tables. The loop repeats while grids 1 to 3 are all empty and
+            // Each pass rebuilds all tables. The loop repeats while all four grids are empty and
             // the last heat row read had a Gara above zero. It ends as soon as any of those grids
             // has rows, when no heat row is read, or when an error breaks out.
             do
@@ -829,7 +829,7 @@ namespace GestgareVS
                             mStile.Font = Font_Col;
                             mStile.BackColor = clsFunction.EstraiColore(Col_Testata_Batteria_S);
                             mStile.ForeColor = clsFunction.EstraiColore(Col_Testata_Batteria_T);
-                            mStile.Alignment = DataGridViewContentAlignment.BottomRight;
+                            mStile.Alignment = DataGridViewContentAlignment.MiddleRight;
                             dGridV3[0, i].Style = mStile;
 
                             mStile = new DataGridViewCellStyle();
@@ -884,7 +884,7 @@ namespace GestgareVS
                             mStile.Font = Font_Col;
                             mStile.BackColor = clsFunction.EstraiColore(Col_Testata_Batteria_S);
                             mStile.ForeColor = clsFunction.EstraiColore(Col_Testata_Batteria_T);
-                            mStile.Alignment = DataGridViewContentAlignment.BottomRight;
+                            mStile.Alignment = DataGridViewContentAlignment.MiddleRight;
                             dGridV4[0, i].Style = mStile;
 
                             mStile = new DataGridViewCellStyle();
@@ -936,7 +936,7 @@ namespace GestgareVS
                 {
                     clsDB.CloseConnection(MyConnection);
                 }
-            } while ((dGridV1.RowCount <= 0) && (dGridV2.RowCount <= 0) && (dGridV3.RowCount <= 0) && (iIDB > 0));
+            } while ((dGridV1.RowCount <= 0) && (dGridV2.RowCount <= 0) && (dGridV3.RowCount <= 0) && (dGridV4.RowCount <= 0) && (iIDB > 0));
         }
         #endregion
 

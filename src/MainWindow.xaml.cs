@@ -186,7 +186,7 @@ namespace GestgareVS
                 {
                     if (App.DB_PROVIDER == "Microsoft.Jet.OLEDB.4.0")
                     {
-                        App.DB_PROVIDER = "Microsoft.Jet.OLEDB.12.0";
+                        App.DB_PROVIDER = "Microsoft.ACE.OLEDB.12.0";
                     }
                     else
                     {
@@ -204,7 +204,7 @@ namespace GestgareVS
                 {
                     if (App.DB_PROVIDER == "Microsoft.Jet.OLEDB.4.0")
                     {
-                        App.DB_PROVIDER = "Microsoft.Jet.OLEDB.12.0";
+                        App.DB_PROVIDER = "Microsoft.ACE.OLEDB.12.0";
                     }
                     else
                     {

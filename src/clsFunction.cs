@@ -258,7 +258,7 @@ public static Boolean WriteINI(Boolean Lingua)
                 return "FU";
             else if (Spe == "SKEET")
                 return "SK";
-            else if (Spe == "DOUBLE")
+            else if (Spe == "DOUBLE ")
                 return "DT";
             else if (Spe == "PERCORS")
                 return "PC";

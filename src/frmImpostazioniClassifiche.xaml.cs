@@ -611,20 +611,20 @@ namespace GestgareVS
             App.dataViewLingua.RowFilter = string.Format(" TIPO_OGGETTO='DataGrid' and NOME_OGGETTO LIKE '%{0}%'", "CLASSIFICHE");
             for (int i = 0; i < App.dataViewLingua.Count; i++)
             {
-                if (App.dataViewLingua.Table.Rows[i][2].ToString() == "CLASSIFICHE_SP")
+                if (App.dataViewLingua[i][2].ToString() == "CLASSIFICHE_SP")
                 {
-                    dbGrid1.Columns[2].Header = App.dataViewLingua.Table.Rows[i][App.iLingua].ToString();
-                    dbGrid2.Columns[1].Header = App.dataViewLingua.Table.Rows[i][App.iLingua].ToString();
+                    dbGrid1.Columns[2].Header = App.dataViewLingua[i][App.iLingua].ToString();
+                    dbGrid2.Columns[1].Header = App.dataViewLingua[i][App.iLingua].ToString();
                 }
-                else if (App.dataViewLingua.Table.Rows[i][2].ToString() == "CLASSIFICHE_GARA")
+                else if (App.dataViewLingua[i][2].ToString() == "CLASSIFICHE_GARA")
                 {
-                    dbGrid1.Columns[3].Header = App.dataViewLingua.Table.Rows[i][App.iLingua].ToString();
-                    dbGrid2.Columns[2].Header = App.dataViewLingua.Table.Rows[i][App.iLingua].ToString();
+                    dbGrid1.Columns[3].Header = App.dataViewLingua[i][App.iLingua].ToString();
+                    dbGrid2.Columns[2].Header = App.dataViewLingua[i][App.iLingua].ToString();
                 }
-                else if (App.dataViewLingua.Table.Rows[i][2].ToString() == "CLASSIFICHE_GRUPPO")
+                else if (App.dataViewLingua[i][2].ToString() == "CLASSIFICHE_GRUPPO")
                 {
-                    dbGrid1.Columns[4].Header = App.dataViewLingua.Table.Rows[i][App.iLingua].ToString();
-                    dbGrid2.Columns[3].Header = App.dataViewLingua.Table.Rows[i][App.iLingua].ToString();
+                    dbGrid1.Columns[4].Header = App.dataViewLingua[i][App.iLingua].ToString();
+                    dbGrid2.Columns[3].Header = App.dataViewLingua[i][App.iLingua].ToString();
                 }
             }
 
@@ -1124,7 +1124,9 @@ namespace GestgareVS
                             SP = lstElencoGruppiMonitor[i].SP,
                             GARA = lstElencoGruppiMonitor[i].GARA,
                             GRUPPO = lstElencoGruppiMonitor[i].GRUPPO,
-                            ID_SETUP_CLASSIFICA = lstElencoGruppiMonitor[i].ID_SETUP_CLASSIFICA
+                            ID_SETUP_CLASSIFICA = lstElencoGruppiMonitor[i].ID_SETUP_CLASSIFICA,
+                            SEL = 1,
+                            ATTIVO = 1
 
                         });
                     }

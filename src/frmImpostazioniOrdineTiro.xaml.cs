@@ -750,9 +750,8 @@ namespace GestgareVS
                     return false;
                 }
             }
-            // Four-column mode uses the same "more than two fields" threshold as three-column
-            // mode.
-            if (rbCampoi4.IsChecked == true && lstElencoCampi.Count > 2)
+            // Four-column mode is checked only when more than three fields exist.
+            if (rbCampoi4.IsChecked == true && lstElencoCampi.Count > 3)
             {
                 if (c1OK == false || c2OK == false || c3OK == false || c4OK == false)
                 {

@@ -285,9 +285,10 @@ namespace GestgareVS
 
                         // The stored size goes through decimal and then Convert.ToInt32, which
                         // rounds to the nearest integer with ties going to even. For example, 12.5
-                        // becomes 12, 13.5 becomes 14 and 12.7 becomes 13. Bold and italic are not
-                        // applied to FontDefault here.
-                        FontDefault = new System.Drawing.Font(oleReader["CARATTERE_FONT"].ToString(), Convert.ToInt32(Convert.ToDecimal(oleReader["CARATTERE_DIMENSIONE"].ToString())));
+                        // becomes 12, 13.5 becomes 14 and 12.7 becomes 13. Bold and italic come
+                        // from the "True" text of their columns.
+                        FontDefault = new System.Drawing.Font(oleReader["CARATTERE_FONT"].ToString(), Convert.ToInt32(Convert.ToDecimal(oleReader["CARATTERE_DIMENSIONE"].ToString())),
+                            (oleReader["CARATTERE_GRASSETTO"].ToString().ToUpper() == "TRUE" ? System.Drawing.FontStyle.Bold : System.Drawing.FontStyle.Regular) | (oleReader["CARATTERE_CORSIVO"].ToString().ToUpper() == "TRUE" ? System.Drawing.FontStyle.Italic : System.Drawing.FontStyle.Regular));
 
                     }        
                 }
@@ -974,9 +975,9 @@ namespace GestgareVS
                 lblTitleColor.Content = "Grid Colors";
                 lblTitleParametri.Content = "Grid parameters";
                 lblTitleVelocitaScorrimento.Content = "Scroll speed:";
-                lblTitleRitardoScorrimento.Content = "Ritardo inizio scorrimento:";
+                lblTitleRitardoScorrimento.Content = "Scroll start delay:";
 
-                lblTitleVisDettaglioSquadre.Content = "Scroll start delay:";
+                lblTitleVisDettaglioSquadre.Content = "Show team details:";
                 lblTitleVisSquadre8.Content = "View 8 series:";
                 lblTitleVisPrimiN.Content = "Only the first n. Shooters:";
                 lblTitleVisPrimiN_.Content = "(0=All)";

@@ -171,9 +171,10 @@ namespace GestgareVS
                         txtCarattereGriglia.Inlines.Add("Corsivo: ");
                         txtCarattereGriglia.Inlines.Add(new System.Windows.Documents.Run(myReader["CARATTERE_CORSIVO"].ToString() + "\r") { FontWeight = System.Windows.FontWeights.Bold });
                         // The stored size may be a decimal such as "12.5"; it goes through decimal
-                        // to an integer, so fractions are rounded here. The bold and italic
-                        // columns are shown but not applied to FontDefault.
-                        FontDefault = new System.Drawing.Font(myReader["CARATTERE_FONT"].ToString(), Convert.ToInt32(Convert.ToDecimal(myReader["CARATTERE_DIMENSIONE"].ToString())));
+                        // to an integer, so fractions are rounded here. Bold and italic come from
+                        // the "True" text of their columns.
+                        FontDefault = new System.Drawing.Font(myReader["CARATTERE_FONT"].ToString(), Convert.ToInt32(Convert.ToDecimal(myReader["CARATTERE_DIMENSIONE"].ToString())),
+                            (myReader["CARATTERE_GRASSETTO"].ToString().ToUpper() == "TRUE" ? System.Drawing.FontStyle.Bold : System.Drawing.FontStyle.Regular) | (myReader["CARATTERE_CORSIVO"].ToString().ToUpper() == "TRUE" ? System.Drawing.FontStyle.Italic : System.Drawing.FontStyle.Regular));
 
                         if (myReader["FONT_AUTOMATICO"].ToString() == "SI")
                         {
