@@ -54,7 +54,8 @@ namespace GestgareVS
 
 
         int HCol = 55;
-        System.Drawing.Font Font_Col;
+        // Arial at the default automatic size until LoadSetup_Parametri reads the setup row.
+        System.Drawing.Font Font_Col = new System.Drawing.Font("Arial", 22);
         string[] Col_Titolo_T, Col_Titolo_S, Col_Testata_T, Col_Testata_S, Col_Campo_T, Col_Campo_S;
         string[] Col_Testata_Batteria_T, Col_Testata_Batteria_S, Col_Testata_Squadra_T, Col_Testata_Squadra_S, Col_Testata_Serie_T, Col_Testata_Serie_S;
         string[] Col_Pettorale_T, Col_Pettorale_S, Col_Nominativo_T, Col_Nominativo_S, Col_Categoria_T, Col_Categoria_S;

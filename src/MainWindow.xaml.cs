@@ -110,11 +110,11 @@ namespace GestgareVS
 
                 Application.Current.Shutdown();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any exception raised during startup, not only a missing INI, leads to this
-                // message and the parameter dialog.
-                System.Windows.MessageBox.Show("File INI non trovato.", "Lettura File INI", MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
+                // Any exception raised during startup shows its own message and then the
+                // parameter dialog.
+                System.Windows.MessageBox.Show(ex.Message, "Lettura File INI", MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
 
 
                 bCheckTest = true;
@@ -124,6 +124,14 @@ namespace GestgareVS
                 if (oRes ?? true)
                 {
                     VerificaEsistenzaDB();
+                    // As in the normal path, the main form opens only when the re-check passed,
+                    // and the application ends either way.
+                    if (bCheckTest == true)
+                    {
+                        frmFormPrincipale oFrmWelcome = new frmFormPrincipale();
+                        oFrmWelcome.ShowDialog();
+                    }
+                    Application.Current.Shutdown();
                 }
                 else
                 {

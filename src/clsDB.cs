@@ -322,7 +322,7 @@ namespace GestgareVS
             Decimal Variabile = 0;
             try
             {
-                objConn = GetConnection("", "");
+                objConn = GetConnection(App.PATH_VIS_GARE_COMPLETE, App.DB_PASSWORD);
                 myCmd.Connection = objConn;
                 myCmd.CommandText = query;
                 
@@ -356,7 +356,7 @@ namespace GestgareVS
 
             try
             {
-                objConn = GetConnection("", "");
+                objConn = GetConnection(App.PATH_VIS_GARE_COMPLETE, App.DB_PASSWORD);
                 myCmd.Connection = objConn;
                 myCmd.CommandText = query;
                 OleDbDataReader dr = myCmd.ExecuteReader();
@@ -465,7 +465,7 @@ namespace GestgareVS
             OleDbConnection objConn = new OleDbConnection();
             try
             {
-                objConn = GetConnection("", "");
+                objConn = GetConnection(App.PATH_VIS_GARE_COMPLETE, App.DB_PASSWORD);
                 OleDbCommand objCmd = new System.Data.OleDb.OleDbCommand(query, objConn);
                 objCmd.ExecuteNonQuery();
                 return true;

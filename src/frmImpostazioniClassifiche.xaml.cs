@@ -378,6 +378,11 @@ namespace GestgareVS
             try
             {
                 lstElencoGruppiMonitorTmp.Clear();
+                // Unsaved choices are dropped: only the stored GRUPPI rows mark entries as selected.
+                for (int i = 0; i < lstElencoGruppiMonitor.Count; i++)
+                {
+                    lstElencoGruppiMonitor[i].SEL = 0;
+                }
                 string qry = "select * FROM GRUPPI order by MONITOR,ORDINE";
                 cmd.Connection = cn;
                 cmd.CommandText = qry;

@@ -256,12 +256,12 @@ namespace GestgareVS
                 OleDbDataReader reader = cmd.ExecuteReader();
                 // Distinct fields fill column one for the first 8 and then wrap into column two.
                 // For example, 11 fields give 8 rows, where rows 0 to 2 hold fields 9 to 11 in
-                // CAMPO2.
+                // CAMPO2. Past 16 fields a new row is added each time column two is full.
                 while (reader.Read())
                 {
                     if (reader.HasRows)
                     {
-                        if (j1 < 8)
+                        if (j1 < 8 || r >= lstElencoCampi.Count)
                         {
                             lstElencoCampi.Add(new ElencoCampi { CAMPO1 = reader[0].ToString(), CAMPO2 = "" });
                         }
@@ -380,9 +380,14 @@ namespace GestgareVS
                 }
 
                 // During loading no warning is shown. An inactive monitor just leaves the cleared
-                // editors and the disabled buttons below.
+                // editors and the disabled buttons below. After loading, the buttons are disabled
+                // here before the warning, so nothing can be saved for that monitor.
                 if (monitorsel == false && InCarica == false)
                 {
+                    cmbTabSupport.SelectedValue = 1;
+                    cmbTabSupport.IsEnabled = false;
+                    btnOK.IsEnabled = false;
+                    btnOKEsci.IsEnabled = false;
                     Mouse.OverrideCursor = null;
                     if (App.iLingua == 4)
                     { MessageBox.Show("Il Monitor selezionato non è attivo per la visualizzazione dell'ordine di tiro.", "Attenzione", MessageBoxButton.OK, MessageBoxImage.Warning); }

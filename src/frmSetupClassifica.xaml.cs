@@ -118,7 +118,7 @@ namespace GestgareVS
         private void btnTipologia_Click(object sender, RoutedEventArgs e)
         {
             string sTitolo = "Tipologia Setup Classifica";
-            if (App.iLingua == 3) // Inglese
+            if (App.iLingua != 4) // Inglese
             { sTitolo = "Classification Setup Type"; }
             // frmTabSupporto edits the TAB_CONFIGURAZIONE_CLASSIFICA list that fills the combo.
             // When it returns true or null, the combo and the grid are rebuilt.

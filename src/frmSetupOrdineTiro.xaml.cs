@@ -221,7 +221,7 @@ namespace GestgareVS
         private void btnTipologia_Click(object sender, RoutedEventArgs e)
         {
             string sTitle = "Tipologia Setup Ordine Tiro";
-            if (App.iLingua == 3)
+            if (App.iLingua != 4)
                 sTitle = "Setup Type Shooting Order";
 
             frmTabSupporto f = new frmTabSupporto("TAB_CONFIGURAZIONE_ORDINE_TIRO", sTitle);

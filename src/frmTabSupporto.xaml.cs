@@ -625,9 +625,10 @@ namespace GestgareVS
 
             //controllo se ESISTE GIA'
             m_sqlQuery = " where ID<>" + ID_Tab;
-            // LIKE is used here without wildcards, so it compares the whole text. Single quotes
-            // are doubled so a description such as "d'oro" stays inside the SQL literal.
-            m_sqlQuery = m_sqlQuery + string.Format(" and DESCRIZIONE LIKE '{0}'", txtDescizione.Text.Replace("'", "''"));
+            // LIKE is used here without wildcards, so it compares the whole text: %, _ and [ are
+            // put in brackets to match as themselves. Single quotes are doubled so a description
+            // such as "d'oro" stays inside the SQL literal.
+            m_sqlQuery = m_sqlQuery + string.Format(" and DESCRIZIONE LIKE '{0}'", System.Text.RegularExpressions.Regex.Replace(txtDescizione.Text.Replace("'", "''"), @"[%_\[]", "[$0]"));
 
             // Any count above 0 means another row already has this description. Nothing is written
             // in that case, and focus goes back to the field.
@@ -954,7 +955,7 @@ namespace GestgareVS
                 // By default the range runs from 1 to 999.
                 m_cmd.Parameters.AddWithValue("@BATT_INI", 1);
                 m_cmd.Parameters.AddWithValue("@BATT_FIN", 999);
-                m_cmd.Parameters.AddWithValue("@PRIMA_SERIE", "N0");
+                m_cmd.Parameters.AddWithValue("@PRIMA_SERIE", "NO");
 
                 m_cmd.Parameters.AddWithValue("@CARATTERE_FONT", "Arial");
                 m_cmd.Parameters.AddWithValue("@CARATTERE_DIMENSIONE", 12);
@@ -1215,8 +1216,9 @@ namespace GestgareVS
         {
             dataView1 = ds1.Tables[0].DefaultView;
             // The text is wrapped in % so any match inside the description counts. Quotes are
-            // doubled so a typed apostrophe does not break the filter expression.
-            dataView1.RowFilter = string.Format(" DESCRIZIONE LIKE '%{0}%'", txtFilter.Text.Replace("'", "''"));
+            // doubled and *, %, [ and ] are put in brackets, so typed characters match as
+            // themselves and do not break the filter expression.
+            dataView1.RowFilter = string.Format(" DESCRIZIONE LIKE '%{0}%'", System.Text.RegularExpressions.Regex.Replace(txtFilter.Text.Replace("'", "''"), @"[\*%\[\]]", "[$0]"));
             dbGrid1.ItemsSource = dataView1;
 
             lblCount.Content = dbGrid1.Items.Count;
